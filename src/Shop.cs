@@ -61,28 +61,28 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
     public void clickonUnlockAllLevelButton()
     {
         SoundManager.instance.buttonSound(1f);
-        ConsoliPELDERIXUtills.logScreen("Unlock all Levels button Clicked");
+        ConsoliGSSUtills.logScreen("Unlock all Levels button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.unlockAllLevel, this);
     }
     public void clickonUnlockAllButton()
     {
         SoundManager.instance.buttonSound(1f);
-        ConsoliPELDERIXUtills.logScreen("Unlock Everything button Clicked");
+        ConsoliGSSUtills.logScreen("Unlock Everything button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.unlockEverythingKey,this);
     }
     public void clickOnRemoveAdsButton()
     {
         SoundManager.instance.buttonSound(1f);
-        ConsoliPELDERIXUtills.logScreen("Remove Ads button Clicked");
+        ConsoliGSSUtills.logScreen("Remove Ads button Clicked");
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.removeAdsKey, this);
     }
     public void clickOnGetFreeCoins()
     {
         GameConstants.checkForWatchVideo = "ShopCheck";
         SoundManager.instance.buttonSound(1f);
-        ConsoliPELDERIXUtills.logScreen("Watch Video button Clicked");
+        ConsoliGSSUtills.logScreen("Watch Video button Clicked");
         Debug.Log("Reward Given after watch Video");
-        ConsoliPELDERIXUtills.showRewardedVideo();
+        ConsoliGSSUtills.showRewardedVideo();
         
     }
     public void rewardOnRewardedVideo()
@@ -135,7 +135,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
         if(sku.Equals(GameConstants.unlockEverythingKey))
         {
             PlayerPrefs.SetInt(GameConstants.isunlockAll, 1);
-            ConsoliPELDERIXUtills.logScreen("Everything Unlocked");
+            ConsoliGSSUtills.logScreen("Everything Unlocked");
             unlockEverythingButton.GetComponent<Image>().color = Color.gray;
             unlockEverythingButton.GetComponent<Button>().enabled = false;
             if(gameManager != null)
@@ -148,15 +148,15 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
             PlayerPrefs.SetInt(GameConstants.isRemoveAds, 1);
             removeAdsButton.GetComponent<Image>().color = Color.gray;
             removeAdsButton.GetComponent<Button>().enabled = false;
-            ConsoliPELDERIXUtills.logScreen("Ads Removed");
-            ConsoliPELDERIXUtills.removeAds();
+            ConsoliGSSUtills.logScreen("Ads Removed");
+            ConsoliGSSUtills.removeAds();
         }
         else if(sku.Equals(GameConstants.unlockAllLevel))
         {
             PlayerPrefs.SetInt(GameConstants.isunlockAllLevels, 1);
             unlockAllLevelsButton.GetComponent<Image>().color = Color.gray;
             unlockAllLevelsButton.GetComponent<Button>().enabled = false;
-            ConsoliPELDERIXUtills.logScreen("unlock All Levels");
+            ConsoliGSSUtills.logScreen("unlock All Levels");
             for(int i=0;i<31;i++)
             {
                 PlayerPrefs.SetInt(GameConstants.levelNumber + i, 1);
@@ -179,7 +179,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
     }
     public void clickOnRestore()
     {
-        ConsoliPELDERIXUtills.logScreen("Click On Restore Button");
+        ConsoliGSSUtills.logScreen("Click On Restore Button");
         PELDERIXInAppPurchases.restorePurchases(this);
     }
 }
