@@ -208,6 +208,7 @@ public static class Scenes
             customer.orderManagerFF = customerManager;
             customer.customerNumber = i;
             customer.timeEnter = customer.timeLeave = 1;
+            customer.reward = 5;
             customer.customersPositions = Spots(name + "Spot", customer.gameObject, x, y, 1500, y, -200, y);
             customer.character = Picture(name + "Person", customer.gameObject, -200, y, false);
             customer.patiencBar = Picture(name + "Patience", customer.gameObject, x, y - 80, false);

@@ -207,6 +207,7 @@ public class GameComplete : MonoBehaviour {
 	}
 
 	public void calickOnSkipLevelWatchVedio() {
+		GameConstants.checkForWatchVideo = "GameComplete";
 		ConsoliGSSUtills.logScreen ("Level Skiped WatchVideo Button Clicked");
 		SoundManager.instance.buttonSound (1);
 		ConsoliGSSUtills.showRewardedVideo ();
@@ -242,6 +243,7 @@ public class GameComplete : MonoBehaviour {
 				PlayerPrefs.SetInt (GameConstants.levelNumber + (gameManager.levelNumber+1), 1);
 				PlayerPrefs.SetInt (GameConstants.scrolValueConstant, gameManager.levelNumber + 1);
 				PlayerPrefs.SetInt (GameConstants.shouldLevelScreenActive, 1);
+				Time.timeScale = 1;
 				Application.LoadLevel(0);
 			}
 		}

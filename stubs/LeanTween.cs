@@ -63,7 +63,7 @@ public static class LeanTween
             if (!tweens.Contains(tween)) continue;
             if (tween.target == null) { tweens.Remove(tween); continue; }
             tween.passed += deltaTime;
-            Vector3 value = Vector3.Lerp(tween.from, tween.to, tween.duration <= 0 ? 1 : tween.passed / tween.duration);
+            Vector3 value = tween.passed >= tween.duration ? tween.to : Vector3.Lerp(tween.from, tween.to, tween.passed / tween.duration);
             Transform transform = tween.target.transform;
             if (tween.isScale) transform.localScale = value;
             else if (tween.onlyY) transform.position = new Vector3(transform.position.x, value.y, transform.position.z);
