@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -102,6 +101,15 @@ public static class Scenes
     static ParticleSystem Sparkles(string name, GameObject parent, float x, float y)
     {
         return Make(name, parent, x, y, false).AddComponent<ParticleSystem>();
+    }
+
+    // The refill clock that the cake, the cupcakes and the eggs show once they are used up.
+    static void Clock(dynamic refill, string name, GameObject canvas, float x, float y)
+    {
+        GameObject clock = Picture(name + "Clock", canvas, x, y, false).gameObject;
+        refill.clock = clock;
+        refill.greenBarOfClock = Picture(name + "ClockBar", clock, x, y);
+        refill.particles = Sparkles(name + "Sparkles", canvas, x, y);
     }
 
     static Shop ShopPanel(GameObject parent, GameManager gameManager, LevelManager levelManager)
@@ -335,15 +343,11 @@ public static class Scenes
         cake.parent = cakePlate;
         cake.name = "CK";
         cake.biteImages = Arts("cake", 4);
-        cake.clock = Picture("CakeClock", canvas, 860, 400, false).gameObject;
-        cake.greenBarOfClock = Picture("CakeClockBar", cake.clock, 860, 400);
-        cake.particles = Sparkles("CakeSparkles", canvas, 860, 400);
+        Clock(cake, "Cake", canvas, 860, 400);
         GameObject cupCakeTray = Picture("CupCakeTray", canvas, 1000, 330, false).gameObject;
         CupCakeManager cupCakeManager = Make("CupCakeManager", canvas, 0, 0).AddComponent<CupCakeManager>();
         cupCakeManager.gameManager = gameManager;
-        cupCakeManager.clock = Picture("CupCakeClock", canvas, 1000, 400, false).gameObject;
-        cupCakeManager.greenBarOfClock = Picture("CupCakeClockBar", cupCakeManager.clock, 1000, 400);
-        cupCakeManager.particles = Sparkles("CupCakeSparkles", canvas, 1000, 400);
+        Clock(cupCakeManager, "CupCake", canvas, 1000, 400);
         cupCakeManager.cupCakes = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
@@ -360,9 +364,7 @@ public static class Scenes
         GameObject eggTray = Picture("EggTray", canvas, 80, 150, false).gameObject;
         EggManager eggManager = Make("EggManager", canvas, 0, 0).AddComponent<EggManager>();
         eggManager.gameManager = gameManager;
-        eggManager.clock = Picture("EggClock", canvas, 80, 220, false).gameObject;
-        eggManager.greenBarOfClock = Picture("EggClockBar", eggManager.clock, 80, 220);
-        eggManager.particles = Sparkles("EggSparkles", canvas, 80, 220);
+        Clock(eggManager, "Egg", canvas, 80, 220);
         eggManager.eggs = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
@@ -385,8 +387,8 @@ public static class Scenes
         stoveManager.eggBoiler = table.eggBoiler = boiler;
         EggContainer container = Picture("EggContainer", canvas, 380, 150).gameObject.AddComponent<EggContainer>();
         container.gameManager = gameManager;
-        container.positionsInContainer = Spots("ContainerSpot", container.gameObject, 350, 150, 380, 150, 410, 150).Select(s => s.transform).ToArray();
-        container.isPoistionFree = Repeat(true, 3);
+        container.positionsInContainer = Spots("ContainerSpot", container.gameObject, 360, 150, 400, 150).Select(s => s.transform).ToArray();
+        container.isPoistionFree = Repeat(true, 2);
         gameManager.eggContainer = container;
 
         // The grill with bacon and sausages, the small grill with tomato, onion and broccoli.

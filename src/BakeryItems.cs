@@ -31,45 +31,23 @@ public class BakeryItems : MonoBehaviour, IPointerDownHandler, IDragHandler, IPo
     public Sprite dragImage;
     public Sprite dragEndImage;
 
+    /// <summary>
+    /// Empty here; the egg, the pancake and the red beans each pick up, drag, drop and go back in
+    /// their own way.
+    /// </summary>
     public virtual void OnPointerDown(PointerEventData eventData)
     {
-        if (isMovalbe)
-        {
-            SoundManager.instance.itemPickSound(1);
-            GetComponent<Image>().sprite = dragImage;
-            transform.SetParent(newParent.transform);
-        }
     }
 
     public virtual void OnDrag(PointerEventData eventData)
     {
-        if (isMovalbe)
-        {
-            Vector3 mousePosition = Input.mousePosition;
-            mousePosition.y = mousePosition.y + 20;
-            mousePosition.z = mousePosition.z + 100;
-            transform.position = camera.ScreenToWorldPoint(mousePosition);
-        }
     }
 
     public virtual void OnPointerUp(PointerEventData eventData)
     {
-        if (isMovalbe)
-        {
-            tableManager.itemDroped(gameObject);
-        }
     }
 
     public virtual void placeOnOriginalPosition()
     {
-        LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() => {
-            transform.SetParent(oldParent.transform);
-            transform.SetSiblingIndex(siblingNumber);
-            if (!isUsed)
-            {
-                SoundManager.instance.wrongMoveSound(1);
-            }
-            isUsed = false;
-        });
     }
 }

@@ -62,7 +62,7 @@ public class TableManager : MonoBehaviour
             smallGrill.fryItemsPlaceOnGrill(item);
             return;
         }
-        if (egg != null && !egg.isBoiledEgg && eggBoiler.isTriggerWithOtherItem && eggBoiler.isBoilerFree())
+        if (egg != null && !egg.isBoiledEgg && !eggBoiler.isBoilerOn && eggBoiler.isTriggerWithOtherItem && eggBoiler.isBoilerFree())
         {
             eggBoiler.placeEggInBoiler(item);
             return;

@@ -16,13 +16,14 @@ public static class ConsoliAds
 
 public static class ConsoliGSSUtills
 {
-    static bool adsRemoved;
+    // The service keeps the removal on the phone, as the game keeps its own settings.
+    const string adsRemovedKey = "ConsoliAdsRemoved";
 
     public static void logScreen(string screen) { Console.WriteLine("screen: " + screen); }
 
     public static void showAd(int place)
     {
-        if (!adsRemoved) Console.WriteLine("ad: interstitial " + place);
+        if (PlayerPrefs.GetInt(adsRemovedKey) == 0) Console.WriteLine("ad: interstitial " + place);
     }
 
     public static void hideBanner() { Console.WriteLine("ad: banner hidden"); }
@@ -35,5 +36,5 @@ public static class ConsoliGSSUtills
 
     public static void SendEmail(string subject) { Console.WriteLine("e-mail: " + subject); }
 
-    public static void removeAds() { adsRemoved = true; }
+    public static void removeAds() { PlayerPrefs.SetInt(adsRemovedKey, 1); }
 }

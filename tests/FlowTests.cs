@@ -345,6 +345,11 @@ public class FlowTests
         Game.Do("wait 1.1");
         Assert.Equal(20, Game.Coins());
         Assert.Equal("20", Game.Get<Text>("ShopCoins").text);
+        PELDERIXInAppPurchases.paidByTest.Add(GameConstants.removeAdsKey);
+        Game.Do("click RemoveAds");
+        Assert.False(Game.Get<Button>("RemoveAds").enabled);
+        Game.Kitchen();
+        Assert.DoesNotContain("ad: interstitial", Game.Do("click AdButton"));
         Assert.Empty(Engine.errors);
     }
 
