@@ -62,6 +62,7 @@ public class TableManager : MonoBehaviour
             smallGrill.fryItemsPlaceOnGrill(item);
             return;
         }
+        // A boiler that is on keeps its lid shut.
         if (egg != null && !egg.isBoiledEgg && !eggBoiler.isBoilerOn && eggBoiler.isTriggerWithOtherItem && eggBoiler.isBoilerFree())
         {
             eggBoiler.placeEggInBoiler(item);

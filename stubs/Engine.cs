@@ -17,7 +17,7 @@ namespace UnityEngine
         public const float screenWidth = 1280, screenHeight = 720;
         public static readonly List<Action> scenes = new List<Action>();
         public static readonly List<string> errors = new List<string>();
-        public static int frame;
+        internal static int frame;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -72,6 +72,7 @@ namespace UnityEngine
                 b.started = true;
                 b.send("Start");
             }
+            behaviours.RemoveAll(b => b.started || b.isDead);
         }
 
         public static void Frame()
@@ -169,7 +170,7 @@ namespace UnityEngine
         {
             if (!touchable(go)) return false;
             Input.mousePosition = go.transform.position;
-            PointerEventData data = new PointerEventData { position = go.transform.position };
+            PointerEventData data = new PointerEventData();
             handlers<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             Frame();
             return true;
@@ -180,7 +181,7 @@ namespace UnityEngine
         {
             if (!touchable(go) || target == null) return false;
             Vector3 from = go.transform.position, to = target.transform.position;
-            PointerEventData data = new PointerEventData { position = from };
+            PointerEventData data = new PointerEventData();
             Input.mousePosition = from;
             handlers<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             handlers<IBeginDragHandler>(go, h => h.OnBeginDrag(data));
@@ -188,7 +189,6 @@ namespace UnityEngine
             for (int i = 1; i <= steps; i++)
             {
                 Input.mousePosition = Vector3.Lerp(from, to, i / (float)steps);
-                data.position = Input.mousePosition;
                 handlers<IDragHandler>(go, h => h.OnDrag(data));
                 Frame();
             }
