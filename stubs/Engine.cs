@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Object> toDestroy = new List<Object>();
+        internal static readonly List<GameObject> toDestroy = new List<GameObject>();
         internal static int sceneToLoad = -1;
         static readonly List<(double at, Action action)> timers = new List<(double, Action)>();
         static readonly HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
@@ -93,7 +93,7 @@ namespace UnityEngine
             }
             LeanTween.step(frameTime * Time.timeScale);
             touchTriggers();
-            foreach (Object o in toDestroy.ToList()) destroyNow(o);
+            foreach (GameObject go in toDestroy.ToList()) destroyNow(go);
             toDestroy.Clear();
             if (sceneToLoad >= 0) LoadScene(sceneToLoad);
         }
@@ -103,15 +103,8 @@ namespace UnityEngine
             for (int i = 0; i < Math.Round(seconds / frameTime); i++) Frame();
         }
 
-        static void destroyNow(Object o)
+        static void destroyNow(GameObject go)
         {
-            if (o is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                return;
-            }
-            GameObject go = (GameObject)o;
             if (go.destroyed) return;
             foreach (GameObject part in go.selfAndDescendants().ToList())
             {
