@@ -128,6 +128,8 @@ public class FlowTests
         Game.Do("drag Cone Customer2", "wait 0.5");
         Assert.Empty(customer.coneDataInfo);
         Assert.True(Game.Shown("Customer2Item"));
+        Game.Do("wait 3", "click Vanilla", "click ChocoChips", "drag Cone Customer1", "wait 0.5");
+        Assert.False(Game.Get<Customer>("Customer1").isEaten);
         Assert.Equal(0, Game.Coins());
         Assert.Empty(Engine.errors);
     }
@@ -252,6 +254,31 @@ public class FlowTests
         Assert.Empty(Engine.errors);
     }
 
+    // Not now leaves the dialogue for its next turn, three results on; Don't like sends an e-mail
+    // and the dialogue is not asked again.
+    [Fact]
+    public void NotNowAsksAgainOnTheNextTurnAndAnAnswerEndsTheDialogue()
+    {
+        Game.Install();
+        PlayerPrefs.SetInt(GameConstants.dialogueCounter, 2);
+        RunOutOfTime();
+        Game.Do("click NotNow", "wait 1");
+        Assert.True(OnScreen("LevelFailed"));
+        RunOutOfTime();
+        Assert.False(OnScreen("RateDialogue"));
+        RunOutOfTime();
+        Assert.True(OnScreen("RateDialogue"));
+        Assert.Contains("e-mail: ", Game.Do("click DontLike", "wait 1"));
+        Assert.True(OnScreen("LevelFailed"));
+        for (int result = 0; result < 3; result++)
+        {
+            RunOutOfTime();
+            Assert.False(OnScreen("RateDialogue"));
+            Assert.True(OnScreen("LevelFailed"));
+        }
+        Assert.Empty(Engine.errors);
+    }
+
     [Fact]
     public void AdsShowOnEverySecondResultOnHomeAndOnTheAdButton()
     {
@@ -369,6 +396,28 @@ public class FlowTests
         Game.Kitchen();
         Game.Do("wait 8", "click Vanilla", "wait 1");
         Assert.False(Game.Shown("Hand"));
+        Assert.Empty(Engine.errors);
+    }
+
+    // Level 2 points at a coffee spout and level 3 at the juicer, then at the drink to drag.
+    [Fact]
+    public void TheHandShowsTheCoffeeStepsInLevelTwoAndTheJuiceStepsInLevelThree()
+    {
+        Game.Install();
+        string[] buttons = { "CoffeeSpout1", "JuicerButton" };
+        string[] drinks = { "CoffeeCup", "JuiceGlass" };
+        string[] machines = { "CoffeeMachine", "Juicer" };
+        for (int step = 0; step < 2; step++)
+        {
+            Game.Kitchen(step + 2);
+            Game.Do("wait 9.5");
+            Assert.Equal(Game.Get<Transform>(buttons[step]).position, Game.Get<Transform>("Hand").position);
+            Game.Do("click " + buttons[step], "wait 6");
+            Assert.Equal(drinks[step], Game.Get<Tutorial>("Tutorial").fromObject.name);
+            Game.Do("drag " + machines[step] + " Customer1", "wait 0.5");
+            Assert.False(Game.Shown("Hand"));
+            Assert.True(Game.Get<Customer>("Customer1").isEaten);
+        }
         Assert.Empty(Engine.errors);
     }
 
