@@ -25,6 +25,7 @@ public class Customer : MonoBehaviour
     public bool isTimeOut;
     public Coroutine orderCoroutines;
     public bool isTriggerWithOtherObject;
+    public bool isLeaving;
 
     //emoji
     public GameObject emoji;
@@ -107,8 +108,10 @@ public class Customer : MonoBehaviour
         // any other value leaves the previous customer's set in place.
         updateCustomerExpression(chNumber);
         // Resets the per-visit state, because the same Customer object is reused for every
-        // customer in this slot.
+        // customer in this slot; the reward starts full at 5 until the mood lowers it.
         expressionState = 0;
+        reward = 5;
+        isLeaving = false;
         isTimeOut = false;
         totalAmount = 0;
         isEaten = false;
@@ -163,6 +166,9 @@ public class Customer : MonoBehaviour
 
     public void showOrder()
     {
+        // A box that ends its opening after the level sent this customer off shows no order.
+        if (isLeaving)
+            return;
         // An order entry can be a cone, an RTS, or neither; entries of any other type are skipped.
         for (int i = 0; i < orderLength; i++)
         {
@@ -285,6 +291,8 @@ public class Customer : MonoBehaviour
             if (coneItem.activeSelf)
                 return;
         }
+        // The order is complete, so the patience timer stops and cannot send the customer off too.
+        StopCoroutine(orderCoroutines);
         StartCoroutine(customerHasEatenAll(1));
     }
 
@@ -374,8 +382,14 @@ public class Customer : MonoBehaviour
     public void disAppearCustomer()
     {
         
-       // When the customer is served, the running timer has to be stopped; otherwise it would
-       // later call disAppearCustomer a second time.
+        // A customer who is already leaving is not sent off a second time, which would pay again.
+        if (isLeaving)
+            return;
+        isLeaving = true;
+        // Stops a walk-in still under way, so its end does not open the order after the customer left.
+        LeanTween.cancel(character.gameObject);
+       // When the level sends the customer off, the running timer has to be stopped; otherwise it
+       // would later call disAppearCustomer a second time.
        if(!isTimeOut)
         {
           StopCoroutine(orderCoroutines);
@@ -389,6 +403,11 @@ public class Customer : MonoBehaviour
         for (int i = 0; i < bigOrderBox.transform.childCount; i++)
         {
             bigOrderBox.transform.GetChild(i).gameObject.SetActive(false);
+        }
+        // The flavour slots go off too, so a shorter next order shows none of this one's flavours.
+        for (int i = 0; i < coneItem.transform.childCount; i++)
+        {
+            coneItem.transform.GetChild(i).gameObject.SetActive(false);
         }
         
         // Stops the emoji's drift so it does not keep sliding after the customer is gone.

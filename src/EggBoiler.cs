@@ -135,14 +135,14 @@ public class EggBoiler : Stove, IPointerClickHandler
         for(int i = 0;i< childCount;i++)
         {
             containerPlaceNumber = stoveManager.eggBoiledPlaceInContainer();
-            // A value of 10 means the container is full, so the egg stays in the boiler. Index i
-            // is still the loop index, so it may not be the slot this egg was in.
+            // A value of 10 means the container is full, so the egg stays in the boiler. The place
+            // freed is the one of the egg that moves, the last child.
             if (containerPlaceNumber != 10)
             {
               
                 SoundManager.instance.characterPopSound(0.5f);
                 yield return new WaitForSeconds(Random.Range(0.1f, 0.3f));
-                isPositionsFreeInBoiler[i] = true;
+                isPositionsFreeInBoiler[System.Array.IndexOf(positionsinBoiler, parentForEggs.GetChild(parentForEggs.childCount - 1).GetComponent<BakeryItems>().originalPosition.transform)] = true;
                 parentForEggs.GetChild(parentForEggs.childCount-1).GetComponent<Image>().raycastTarget = true;
                 parentForEggs.GetChild(parentForEggs.childCount - 1).GetComponent<Egg>().name = "EGG";
                 stoveManager.placeEggInContainer(parentForEggs.GetChild(parentForEggs.childCount - 1).gameObject, containerPlaceNumber);

@@ -26,6 +26,7 @@ public class GameManager : MonoBehaviour
     public int bottleAndIcecreamTriggerCounter;
     public int conTriggerCounter;
     public bool isTimeOut;
+    public bool isLevelEnded;
     public int serveCustomers;
     public int totalCustomersOfLevel;
     public int customerCounter;
@@ -193,14 +194,15 @@ public class GameManager : MonoBehaviour
     }
     /// <summary>
     /// Delayed completion check; if the rating dialogue is shown, the result is settled later by
-    /// the dialogue buttons instead of here.
+    /// the dialogue buttons instead of here. Only the first check that passes ends the level.
     /// </summary>
     System.Collections.IEnumerator commonThingsOnGameComplete(int time)
     {
         yield return new WaitForSeconds(time);
         Debug.Log("No");
-        if (totalCustomersOfLevel <= customersInOut || isTimeOut)
+        if ((totalCustomersOfLevel <= customersInOut || isTimeOut) && !isLevelEnded)
         {
+            isLevelEnded = true;
             Debug.Log("Yes");
             uiManager.stopTime();
             bool calledRateDialogue = gameComplete.callRatingDialogue();
@@ -211,9 +213,9 @@ public class GameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Star result: 0 means below target, 1 means exactly on target, 2 means above target but not
-    /// all served, and 3 means every customer served. Example: total 5 and target 3 gives 4 served
-    /// → 2 and 5 served → 3.
+    /// Star result: 0 means below target, 1 means exactly on target but not all served, 2 means
+    /// above target but not all served, and 3 means every customer served. Example: total 5 and
+    /// target 3 gives 4 served → 2 and 5 served → 3.
     /// </summary>
     public void commonThingsOnGameComplete()
     {
@@ -222,7 +224,7 @@ public class GameManager : MonoBehaviour
         {
             result = 0;
         }
-        else if (serveCustomers == targetCustomers && totalCustomersOfLevel != 1)
+        else if (serveCustomers == targetCustomers && serveCustomers != totalCustomersOfLevel)
         {
             result = 1;
         }
@@ -245,12 +247,14 @@ public class GameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Sends the initial customer for one slot after a delay; levels 1 to 3 use fixed orders 0, 1
-    /// and 2 so their tutorials match.
+    /// Sends the initial customer for one slot after a delay, unless the level's customers have
+    /// all come already; levels 1 to 3 use fixed orders 0, 1 and 2 so their tutorials match.
     /// </summary>
     System.Collections.IEnumerator sendCustomers(int time, int customerNumber)
     {
         yield return new WaitForSeconds(time);
+        if (customerCounter >= totalCustomersOfLevel)
+            yield break;
         uiManager.updateCustomerCounter();
         if (levelNumber == 1)
         {

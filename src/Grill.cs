@@ -80,8 +80,8 @@ public class Grill : Stove {
 			increaseFading = 1 - decreaseFading;
 			item.GetComponent <Image> ().color = new Color (1, 1, 1, decreaseFading);
 			fadeImage.color = new Color (1, 1, 1, increaseFading);
-			yield return new WaitForSeconds (0.01f);
-			time -= 0.01f;
+			yield return null;
+			time -= Time.deltaTime;
 			if (time <= 0) {
 				break;
 			}

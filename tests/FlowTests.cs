@@ -1,3 +1,4 @@
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -83,7 +84,73 @@ public class FlowTests
         Game.Do("wait 20");
         Assert.True(Game.Get<GameManager>("GameManager").customersInOut >= 1);
         Assert.Equal("4/4", Game.Get<Text>("Customers").text);
+        Assert.Equal(5, customer.reward);
         Assert.Equal(0, Game.Coins());
+        Assert.Empty(Engine.errors);
+    }
+
+    // The customer in place 3 runs out of patience with three flavours; the next one there orders
+    // two and shows no third.
+    [Fact]
+    public void TheNextCustomerInAPlaceShowsOnlyItsOwnOrder()
+    {
+        Game.Install();
+        Game.Kitchen(1, 5);
+        JsonData order = JsonMapper.ToObject("{\"Timer\": 2, \"Order Array\": [{\"Type\": \"cone\", \"1\": \"C\", \"2\": \"CO\", \"3\": \"CC\"}]}");
+        Game.Get<CustomerManager>("CustomerManager").loadOrderOM(2, order);
+        Game.Do("wait 2");
+        Assert.True(Game.Shown("Customer3Cone3"));
+        Game.Do("wait 9");
+        Assert.Equal("V", Game.Get<OrderDataFF>("Customer3Cone2").itemName);
+        Assert.False(Game.Shown("Customer3Cone3"));
+        Assert.Empty(Engine.errors);
+    }
+
+    // The last item served in the last second of patience: the customer leaves happy, once.
+    [Fact]
+    public void AnOrderCompletedAsPatienceRunsOutIsPaidOnce()
+    {
+        Game.Install();
+        Game.Kitchen();
+        Game.Do("wait 5");
+        Image patience = Game.Get<Image>("Customer1PatienceFill");
+        while (patience.fillAmount > 0.03f)
+        {
+            Game.Do("wait 0.1");
+        }
+        ServeVanillaCone("Customer1");
+        Game.Do("wait 5");
+        Assert.False(Game.Get<Customer>("Customer1").isTimeOut);
+        Assert.Equal(3, Game.Coins());
+        Assert.Equal(1, Game.Get<GameManager>("GameManager").serveCustomers);
+        Assert.Empty(Engine.errors);
+    }
+
+    // A customer served just before time is up is paid once and the level ends once; one whose
+    // order box is opening and one still walking in then turn back without an order.
+    [Fact]
+    public void TimeUpJustAfterAServeEndsTheLevelOnceAndSendsOffTheCustomersComingIn()
+    {
+        Game.Install();
+        Player.Begin();
+        Game.Do("click Level1");
+        PlayerPrefs.SetInt(GameConstants.selectedLevelTime, 6);
+        Game.Do("wait 1", "click Play", "wait 4.75");
+        CustomerManager customerManager = Game.Get<CustomerManager>("CustomerManager");
+        customerManager.loadOrderOM(1, OrderData.instance.jsonObject["Orders List"][0]);
+        ServeVanillaCone("Customer1");
+        Game.Do("wait 0.15");
+        customerManager.loadOrderOM(2, OrderData.instance.jsonObject["Orders List"][0]);
+        Game.Do("wait 3");
+        foreach (string customer in new[] { "Customer2", "Customer3" })
+        {
+            Assert.False(Game.Shown(customer + "Person") || Game.Shown(customer + "Patience") || Game.Shown(customer + "Order"));
+        }
+        Game.Do("wait 7");
+        Assert.Equal(5, Game.Coins());
+        Assert.Equal("1/3", Game.Get<Text>("FailCustomers").text);
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.dialogueCounter));
+        Assert.False(Game.Shown("SkipLevel"));
         Assert.Empty(Engine.errors);
     }
 
@@ -181,6 +248,7 @@ public class FlowTests
         ServeVanillaCone("Customer1");
         ServeVanillaCone("Customer2");
         Game.Do("wait 8");
+        Assert.False(Game.Shown("Customer3Person"));
         Assert.True(OnScreen("LevelComplete"));
         Assert.Equal("3/3", Game.Get<Text>("CompleteCustomers").text);
         Assert.Equal(3, PlayerPrefs.GetInt(GameConstants.levelStar + 1));

@@ -74,7 +74,9 @@ public class StationTests
     public void BaconIsGrilledAndServedAndTheGrillIsFree()
     {
         Customer customer = Open(9);
-        Game.Do("drag Bacon1 Grill", "wait 7", "drag Bacon1 Customer2", "wait 1");
+        Game.Do("drag Bacon1 Grill", "wait 3.1");
+        Assert.True(Game.Get<Bacon>("Bacon1").isCooked);
+        Game.Do("drag Bacon1 Customer2", "wait 1");
         Served(customer);
         Assert.False(Game.Shown("Bacon1"));
         Assert.True(Game.Get<Grill>("Grill").isFree);
@@ -87,7 +89,9 @@ public class StationTests
     public void TomatoIsGrilledAndServedAndTheSmallGrillIsFree()
     {
         Customer customer = Open(11);
-        Game.Do("drag Tomato1 SmallGrill", "wait 7", "drag Tomato1 Customer2", "wait 1");
+        Game.Do("drag Tomato1 SmallGrill", "wait 3.1");
+        Assert.True(Game.Get<Tomato>("Tomato1").isCooked);
+        Game.Do("drag Tomato1 Customer2", "wait 1");
         Served(customer);
         Assert.False(Game.Shown("Tomato1"));
         Assert.True(Game.Get<SmallGrill>("SmallGrill").isFree);
@@ -250,15 +254,12 @@ public class StationTests
         Assert.Empty(Engine.errors);
     }
 
-    // Three customers take the three cupcakes. With one customer in the level, each one who
-    // leaves ends the level again, and the third result would stop time for the rate dialogue:
-    // this player has answered it before.
+    // Three customers take the three cupcakes.
     [Fact]
     public void AllCupCakesUsedRefillTheTrayAfterItsClock()
     {
         Open(6);
         Game.Order(2, 6);
-        PlayerPrefs.SetInt("callRateDialogue", 1);
         Game.Do("drag CupCake1 Customer2", "drag CupCake2 Customer3", "wait 3");
         Game.Order(1, 6);
         Game.Do("drag CupCake3 Customer2", "wait 1");
@@ -281,6 +282,7 @@ public class StationTests
         Egg waiting = Game.Get<Egg>("Egg1");
         Assert.Equal("BoilerEggs", waiting.transform.parent.gameObject.name);
         Assert.False(waiting.isMovalbe);
+        Assert.Equal(new[] { false, true, true }, Game.Get<EggBoiler>("EggBoiler").isPositionsFreeInBoiler);
         Game.Do("drag Egg3 Customer2", "wait 1");
         Served(customer);
         Assert.Equal("EggContainer", waiting.transform.parent.gameObject.name);
@@ -293,7 +295,6 @@ public class StationTests
     {
         Open(4);
         Game.Order(2, 4);
-        PlayerPrefs.SetInt("callRateDialogue", 1);
         Game.Do("drag Egg1 EggBoiler", "drag Egg2 EggBoiler", "drag Egg3 EggBoiler", "click EggBoiler", "wait 5");
         Game.Do("drag Egg3 Customer2", "wait 1", "drag Egg2 Customer3", "wait 3");
         Game.Order(1, 4);
