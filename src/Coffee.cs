@@ -54,15 +54,15 @@ public class Coffee : JuiceAndCoffee
     IEnumerator startFilling(float time,int number)
     {
         float timeOfFilling = time;
-        float ratioToIncrease = 0;
+        float decreasingRatio = 0;
         int randomNumber = 0;
         while (true)
         {
             SoundManager.instance.saucePouringSound(0.5f);
             // differenceFromOne rises from 0 to 1 as time drops; e.g. time 3 of 4 gives 0.25,
             // below 0.5, so the fill stays at half until halfway.
-            ratioToIncrease =  time / timeOfFilling  ;
-            float differenceFromOne = 1 - ratioToIncrease;
+            decreasingRatio =  time / timeOfFilling  ;
+            float differenceFromOne = 1 - decreasingRatio;
             if (differenceFromOne >= 0.5f)
             {
                 if (number == 0)

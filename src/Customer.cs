@@ -321,7 +321,7 @@ public class Customer : MonoBehaviour
         // The time is split into quarters. With a Timer of 20, the mood becomes state 1 (reward 4)
         // once the remaining time is below 10, and state 2 (reward 3) once it is below 5.
         float halfTime = cTime / 2;
-        float thirdHalfTime = halfTime / 2;
+        float quarterTime = halfTime / 2;
         float patienceBarRatio;
         isTimeOut = false;
         int voiceCounter = 0;
@@ -352,15 +352,15 @@ public class Customer : MonoBehaviour
                 }
                 voiceCounter = 0;
             }
-            // When cTime equals thirdHalfTime exactly, neither branch matches and the sprite stays
+            // When cTime equals quarterTime exactly, neither branch matches and the sprite stays
             // unchanged for that tick.
-            if (cTime < halfTime&& cTime>thirdHalfTime)
+            if (cTime < halfTime&& cTime>quarterTime)
             {
                 expressionState = 1;
                 reward = 4;
                 character.GetComponent<Image>().sprite = expresrrions[expressionState];
             }
-            else if (cTime < thirdHalfTime)
+            else if (cTime < quarterTime)
             {
                 expressionState = 2;
                 reward = 3;

@@ -188,8 +188,8 @@ public class GameManager : MonoBehaviour
             uiManager.updateCustomerCounter();
             // Random.Range with ints excludes the upper bound, so indexes run from 0 to
             // numberForLoadOrder - 1; a value of 0 always picks index 0.
-            int randomOrderGenerator = UnityEngine.Random.Range(0, numberForLoadOrder);
-            customerManager.loadOrderOM(customerNumber, OrderData.instance.jsonObject["Orders List"][randomOrderGenerator]);
+            int randomOrderIndex = UnityEngine.Random.Range(0, numberForLoadOrder);
+            customerManager.loadOrderOM(customerNumber, OrderData.instance.jsonObject["Orders List"][randomOrderIndex]);
         }
     }
     /// <summary>
@@ -292,8 +292,8 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            int randomOrderGenerator = UnityEngine.Random.Range(0, numberForLoadOrder);
-            customerManager.loadOrderOM(customerNumber, OrderData.instance.jsonObject["Orders List"][randomOrderGenerator]);
+            int randomOrderIndex = UnityEngine.Random.Range(0, numberForLoadOrder);
+            customerManager.loadOrderOM(customerNumber, OrderData.instance.jsonObject["Orders List"][randomOrderIndex]);
         }
         // Counted after the order loads; customersInOut is not changed here, only when a customer
         // leaves.

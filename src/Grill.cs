@@ -25,7 +25,7 @@ public class Grill : Stove {
 	}
 	
 	//place item on the grill and start cooking
-	public void breakEggAndMakeAmlate(GameObject item) {
+	public void grillItemsPlaceOnGrill(GameObject item) {
 		isFree = false;
 		isTriggerWithOtherItem = false;
 		item.GetComponent<GrillItems> ().stoveOccupied = gameObject;

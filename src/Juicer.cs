@@ -32,12 +32,12 @@ public class Juicer : JuiceAndCoffee {
 	IEnumerator startFilling(float time) {
 		yield return new WaitForSeconds(0.5f);
 		float timeOfFilling = time;
-		float ratioToIncrease = 0f;
+		float decreasingRatio = 0f;
 		SoundManager.instance.coffeePouringSound (1);
 		int randomNumber = 0;
 		while (true) {
-			ratioToIncrease = time / timeOfFilling;
-			float differenceFromOne = 1f - ratioToIncrease;
+			decreasingRatio = time / timeOfFilling;
+			float differenceFromOne = 1f - decreasingRatio;
 			fillingOfDrink.fillAmount = differenceFromOne;
 			// pouringImages and animationSprites are indexed with the same value, so
 			// animationSprites needs at least as many entries.

@@ -54,7 +54,7 @@ public class TableManager : MonoBehaviour
 
         if (grillItem != null && !grillItem.isCooked && !grillItem.isBurnt && grillItem.stoveOccupied == null && grill.isTriggerWithOtherItem && grill.isFree)
         {
-            grill.breakEggAndMakeAmlate(item);
+            grill.grillItemsPlaceOnGrill(item);
             return;
         }
         if (fryItem != null && !fryItem.isCooked && !fryItem.isBurnt && fryItem.stoveOccupied == null && smallGrill.isTriggerWithOtherItem && smallGrill.isFree)
