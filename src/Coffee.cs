@@ -39,7 +39,7 @@ public class Coffee : JuiceAndCoffee
 
             Tutorial.instance.offTutorial();
             // Marks the first level-2 hint as seen.
-            PlayerPrefs.SetInt(GameConstants.level2Turial + 1, 1);
+            PlayerPrefs.SetInt(GameConstants.level2Tutorial + 1, 1);
             isFilled = true;
             isMoveAble = false;
             // Cups start half full; startFilling only raises them from 0.5 toward 1.
@@ -111,9 +111,9 @@ public class Coffee : JuiceAndCoffee
             handle[number].sprite = handleStages2[1];
         }
         // Shows the drag hint once, only on level 2, after the first cup is ready.
-        if (PlayerPrefs.GetInt(GameConstants.level2Turial + 2, 0) == 0 && tableManager.gameManager.levelNumber == 2)
+        if (PlayerPrefs.GetInt(GameConstants.level2Tutorial + 2, 0) == 0 && tableManager.gameManager.levelNumber == 2)
         {
-            PlayerPrefs.SetInt(GameConstants.level2Turial + 2, 1);
+            PlayerPrefs.SetInt(GameConstants.level2Tutorial + 2, 1);
             Tutorial.instance.draggingHand(tableManager.gameManager.tutrialObjects[5], tableManager.gameManager.tutrialObjects[2]);
         }
         pouring.enabled = false;

@@ -115,7 +115,7 @@ public class Cone : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDrag
                 }
             }
             Tutorial.instance.offTutorial();
-            PlayerPrefs.SetInt(GameConstants.level1Turial + 1, 1);
+            PlayerPrefs.SetInt(GameConstants.level1Tutorial + 1, 1);
             itemPlaced[0] = topping;
             coneInformations[0] = "C";
             itemPlaced[1] = topping;
@@ -165,9 +165,9 @@ public class Cone : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDrag
     public void commonThingsForSetParent(GameObject item,int siblingNumber,int positionNumber)
     {
         // The level-1 drag hint is shown once, on the first placement.
-        if (PlayerPrefs.GetInt(GameConstants.level1Turial + 2, 0) == 0 && tableManager.gameManager.levelNumber == 1)
+        if (PlayerPrefs.GetInt(GameConstants.level1Tutorial + 2, 0) == 0 && tableManager.gameManager.levelNumber == 1)
         {
-            PlayerPrefs.SetInt(GameConstants.level1Turial + 2, 1);
+            PlayerPrefs.SetInt(GameConstants.level1Tutorial + 2, 1);
             Tutorial.instance.draggingHand(tableManager.gameManager.tutrialObjects[1], tableManager.gameManager.tutrialObjects[2]);
         }
         SoundManager.instance.itemPlacementSound(1f);

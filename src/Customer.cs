@@ -101,9 +101,9 @@ public class Customer : MonoBehaviour
     }
 
 
-    public void assignOrder(JsonData orderArray, int charaterNumber)
+    public void assignOrder(JsonData orderArray, int characterNumber)
     {
-        chNumber = charaterNumber;
+        chNumber = characterNumber;
         // Picks the sprite set before expresrrions[0] is read below, so chNumber must be 0 to 5;
         // any other value leaves the previous customer's set in place.
         updateCustomerExpression(chNumber);
@@ -482,7 +482,7 @@ public class Customer : MonoBehaviour
         // still running.
         if (isTimeOut &&!orderManagerFF.isTimesUpOfLevel())
         {
-            orderManagerFF.orderHasBeenTerMinatedDueToTimeOutOM(customerNumber);
+            orderManagerFF.orderHasBeenTerminatedDueToTimeOutOM(customerNumber);
         }
     }
 }

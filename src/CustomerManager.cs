@@ -27,10 +27,10 @@ public class CustomerManager : MonoBehaviour {
 					if (orders [i].GetComponent<Customer> ().coneDataInfo.Count > 0) {
 						
 						// Counts the filled slots; a slot holding "Garbage" is empty.
-						int lenthOfConeRecievedArray = 0;
+						int lengthOfConeReceivedArray = 0;
 						for (int j = 0; j < dropedItemForServeOrder.GetComponent<Cone> ().itemPlaced.Length; j++) {
 							if (dropedItemForServeOrder.GetComponent<Cone> ().coneInformations [j] != "Garbage") {
-								lenthOfConeRecievedArray = lenthOfConeRecievedArray + 1;
+								lengthOfConeReceivedArray = lengthOfConeReceivedArray + 1;
 							}
 						}
 
@@ -45,11 +45,11 @@ public class CustomerManager : MonoBehaviour {
 								if (orders [i].GetComponent<Customer> ().coneDataInfo.Contains (dropedItemForServeOrder.GetComponent<Cone> ().coneInformations [j])) {
 									
 									count = count + 1;
-									if (count == lenthOfConeRecievedArray && count == orders [i].GetComponent<Customer> ().coneDataInfo.Count) {
+									if (count == lengthOfConeReceivedArray && count == orders [i].GetComponent<Customer> ().coneDataInfo.Count) {
 										orders [i].GetComponent<Customer> ().coneRecievedRemoveit ();
 										dropedItemForServeOrder.GetComponent<Cone> ().isUsed = true;
                                         // Marks this tutorial step as done.
-                                        PlayerPrefs.SetInt(GameConstants.level1Turial + 2, 1);
+                                        PlayerPrefs.SetInt(GameConstants.level1Tutorial + 2, 1);
                                         Tutorial.instance.offTutorial();
                                         dropedItemForServeOrder.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
                                         // Starts at index 1 so the first child stays; the rest are
@@ -109,18 +109,18 @@ public class CustomerManager : MonoBehaviour {
 		gameManager.conTriggerCounter = 1;
 	}
 
-	public void termiateOrdersTomeOutOM(){
+	public void terminateOrdersTimeOutOM(){
 		int orderLenth = orders.Length;
 		for (int i = 0; i < orderLenth; i++) {
 			orders [i].GetComponent<Customer> ().sendAllCustomersBackTimesUp ();
 		}
 	}
 
-	public void orderTerMinatedOM(int orderNumber){
+	public void orderTerminatedOM(int orderNumber){
 		gameManager.customerServedSendNextIfAvailable (orderNumber);
 	}
 
-	public void orderHasBeenTerMinatedDueToTimeOutOM(int orderNumber){
+	public void orderHasBeenTerminatedDueToTimeOutOM(int orderNumber){
 		gameManager.timesUpSendNextCustomer (orderNumber);
 	}
 

@@ -70,7 +70,7 @@ public class EggBoiler : Stove, IPointerClickHandler
         Tutorial.instance.offTutorial();
         // This marks the step where the egg goes into the boiler as seen, so that step of the
         // tutorial does not come back.
-        PlayerPrefs.SetInt(GameConstants.level2Turial + 1, 1);
+        PlayerPrefs.SetInt(GameConstants.level2Tutorial + 1, 1);
         SoundManager.instance.itemPlacementSound(1);
         isTriggerWithOtherItem = false;
         // The collider and the raycast are turned off so that an egg in the boiler cannot be
@@ -95,9 +95,9 @@ public class EggBoiler : Stove, IPointerClickHandler
                 isPositionsFreeInBoiler[i] = false;
                 item.GetComponent<BakeryItems>().originalPosition = positionsinBoiler[i].gameObject;
                 LeanTween.move(item, positionsinBoiler[i].position,0.3f).setOnComplete(()=> {
-                    if (PlayerPrefs.GetInt(GameConstants.level2Turial + 2, 0) == 0)
+                    if (PlayerPrefs.GetInt(GameConstants.level2Tutorial + 2, 0) == 0)
                     {
-                        PlayerPrefs.SetInt(GameConstants.level2Turial + 2, 1);
+                        PlayerPrefs.SetInt(GameConstants.level2Tutorial + 2, 1);
                         Tutorial.instance.MoveHandOnPositionAndClick(gameObject);
                     }
                 });

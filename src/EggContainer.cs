@@ -42,9 +42,9 @@ public class EggContainer : MonoBehaviour
             // restores it using siblingNumber.
             egg.transform.SetSiblingIndex(containerPlaceNumber);
             // The dragging hint is shown once, only on level 2.
-            if (PlayerPrefs.GetInt(GameConstants.level2Turial + 3, 0) == 0 && gameManager.levelNumber == 2)
+            if (PlayerPrefs.GetInt(GameConstants.level2Tutorial + 3, 0) == 0 && gameManager.levelNumber == 2)
             {
-                PlayerPrefs.SetInt(GameConstants.level2Turial + 3, 1);
+                PlayerPrefs.SetInt(GameConstants.level2Tutorial + 3, 1);
                 Tutorial.instance.draggingHand(gameObject, gameManager.tutrialObjects[7]);
             }
 

@@ -80,14 +80,14 @@ public class GameComplete : MonoBehaviour {
 		});
 		// The skip-level video button only appears from the second consecutive failure onward: the
 		// first fail shows it hidden and then sets the flag to 1.
-		int LevelConsegitve = PlayerPrefs.GetInt ("LevelFailedConsegtive", 0);
-		if (LevelConsegitve == 1) {
+		int levelFailedConsecutive = PlayerPrefs.GetInt ("LevelFailedConsegtive", 0);
+		if (levelFailedConsecutive == 1) {
 			WatchVedioButton.SetActive (true);
 		} else {
 			WatchVedioButton.SetActive (false);
 		}
-		LevelConsegitve = 1;
-		PlayerPrefs.SetInt ("LevelFailedConsegtive", LevelConsegitve);
+		levelFailedConsecutive = 1;
+		PlayerPrefs.SetInt ("LevelFailedConsegtive", levelFailedConsecutive);
 		ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " failed");
 	}
 

@@ -75,18 +75,18 @@ public class GameConstants
     public static readonly string dialogueCounter = "DialogueCounter";
     public static readonly string adsCounter = "AdsCounter";
     public static readonly string isCoinsGivenToUser = "IsCoinsGivenToUser";
-    public static readonly string isLimmmitedOfferDialogueShown = "IsLimmmitedOfferDialogueShown";
+    public static readonly string isLimitedOfferDialogueShown = "IsLimmmitedOfferDialogueShown";
 
     /// <summary>
     /// Tutorial progress keys. Callers append a step number, so the stored key is this text
     /// followed by the number.
     /// </summary>
-    public static string level1Turial = "Level1Tutorial";
-    public static string level2Turial = "Level2Tutorial";
-    public static string level3Turial = "Level3Tutorial";
-    public static string level4Turial = "Level4Tutorial";
-    public static string level5Turial = "Level5Tutorial";
-    public static string level6Turial = "Level6Tutorial";
+    public static string level1Tutorial = "Level1Tutorial";
+    public static string level2Tutorial = "Level2Tutorial";
+    public static string level3Tutorial = "Level3Tutorial";
+    public static string level4Tutorial = "Level4Tutorial";
+    public static string level5Tutorial = "Level5Tutorial";
+    public static string level6Tutorial = "Level6Tutorial";
 
     /// <summary>
     /// Unset until some script assigns it; reading it earlier gives null.

@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviour
     public void timeOverDoGameComplete()
     {
         isTimeOut = true;
-        customerManager.termiateOrdersTomeOutOM();
+        customerManager.terminateOrdersTimeOutOM();
         StartCoroutine(commonThingsOnGameComplete(GameConstants.timeForUpdateThings));
     }
     public void unlockAllItems()
@@ -262,9 +262,9 @@ public class GameManager : MonoBehaviour
             yield return new WaitForSeconds(4);
             // Each tutorial key is marked as shown before the hand appears, so it plays once per
             // install.
-            if (PlayerPrefs.GetInt(GameConstants.level1Turial + 1) == 0 && levelNumber == 1)
+            if (PlayerPrefs.GetInt(GameConstants.level1Tutorial + 1) == 0 && levelNumber == 1)
             {
-                PlayerPrefs.SetInt(GameConstants.level1Turial + 1, 1);
+                PlayerPrefs.SetInt(GameConstants.level1Tutorial + 1, 1);
                 Tutorial.instance.MoveHandOnPositionAndClick(tutrialObjects[0]);
             }
         }
@@ -274,9 +274,9 @@ public class GameManager : MonoBehaviour
             yield return new WaitForSeconds(6);
             // Level 2 turns off any running tutorial before starting its own.
             Tutorial.instance.offTutorial();
-            if (PlayerPrefs.GetInt(GameConstants.level2Turial + 1) == 0 && levelNumber == 2)
+            if (PlayerPrefs.GetInt(GameConstants.level2Tutorial + 1) == 0 && levelNumber == 2)
             {
-                PlayerPrefs.SetInt(GameConstants.level2Turial + 1, 1);
+                PlayerPrefs.SetInt(GameConstants.level2Tutorial + 1, 1);
                 Tutorial.instance.MoveHandOnPositionAndClick(tutrialObjects[4]);
             }
         }
@@ -284,9 +284,9 @@ public class GameManager : MonoBehaviour
         {
             customerManager.loadOrderOM(customerNumber, OrderData.instance.jsonObject["Orders List"][2]);
             yield return new WaitForSeconds(4);
-            if (PlayerPrefs.GetInt(GameConstants.level3Turial + 1) == 0 && levelNumber == 3)
+            if (PlayerPrefs.GetInt(GameConstants.level3Tutorial + 1) == 0 && levelNumber == 3)
             {
-                PlayerPrefs.SetInt(GameConstants.level3Turial + 1, 1);
+                PlayerPrefs.SetInt(GameConstants.level3Tutorial + 1, 1);
                 Tutorial.instance.MoveHandOnPositionAndClick(tutrialObjects[6]);
             }
         }
@@ -371,7 +371,7 @@ public class GameManager : MonoBehaviour
     public void timeUpOfLevel()
     {
         isTimeOut = true;
-        customerManager.termiateOrdersTomeOutOM();
+        customerManager.terminateOrdersTimeOutOM();
         StartCoroutine(commonThingsOnGameComplete(GameConstants.timeForUpdateThings));
     }
 }

@@ -59,11 +59,11 @@ public class Grill : Stove {
 			item.GetComponent<Bacon>().name = "BC";
 			// The burn timer starts as soon as cooking ends; the handle is kept so the countdown
 			// can be stopped when the item is taken off.
-			burntCoruitne =StartCoroutine(burnItem(GameConstants.burntTime, item.gameObject, baconBurnt));
+			burntCoroutine =StartCoroutine(burnItem(GameConstants.burntTime, item.gameObject, baconBurnt));
 		} else if (item.GetComponent<Sausages> () != null) {
 			item.GetComponent<Sausages> ().name = "SS";
 			item.GetComponent<Sausages> ().dragImage = sausagesCook;
-			burntCoruitne =StartCoroutine(burnItem(GameConstants.burntTime, item.gameObject, sausagesBurnt));
+			burntCoroutine =StartCoroutine(burnItem(GameConstants.burntTime, item.gameObject, sausagesBurnt));
 		}
 	}
 

@@ -22,7 +22,7 @@ public class Juicer : JuiceAndCoffee {
 				buttons[j].GetComponent<Image>().raycastTarget = false;
 			}
 			Tutorial.instance.offTutorial();
-			PlayerPrefs.SetInt(GameConstants.level3Turial + 1, 1);
+			PlayerPrefs.SetInt(GameConstants.level3Tutorial + 1, 1);
 			fillingOfDrink.fillAmount = 0;
 			pouring.enabled = true;
 			StartCoroutine(startFilling(GameConstants.timeOffillingDrinks));
@@ -51,8 +51,8 @@ public class Juicer : JuiceAndCoffee {
 			}
 		}
 		// The level 3 dragging tutorial runs once, on the first finished fill.
-		if (PlayerPrefs.GetInt(GameConstants.level3Turial+2, 0) == 0 && tableManager.gameManager.levelNumber == 3) {
-			PlayerPrefs.SetInt(GameConstants.level3Turial + 2, 1);
+		if (PlayerPrefs.GetInt(GameConstants.level3Tutorial+2, 0) == 0 && tableManager.gameManager.levelNumber == 3) {
+			PlayerPrefs.SetInt(GameConstants.level3Tutorial + 2, 1);
 			Tutorial.instance.draggingHand (tableManager.gameManager.tutrialObjects [7], tableManager.gameManager.tutrialObjects [2]);
 		}
 		isMoveAble = true;

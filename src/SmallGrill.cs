@@ -60,7 +60,7 @@ public class SmallGrill : Stove
         {
             item.GetComponent<Onion>().dragImage = onionCook;
             item.GetComponent<Onion>().name = "ON";
-            burntCoruitne = StartCoroutine(burnItem(GameConstants.burntTime, item, onionBurnt));
+            burntCoroutine = StartCoroutine(burnItem(GameConstants.burntTime, item, onionBurnt));
          
         }
         else if (item.GetComponent<Tomato>())
@@ -68,14 +68,14 @@ public class SmallGrill : Stove
             item.GetComponent<Tomato>().name = "T";
 
             item.GetComponent<Tomato>().dragImage = tomatoCook;
-            burntCoruitne = StartCoroutine(burnItem(GameConstants.burntTime, item, tomatoBurnt));
+            burntCoroutine = StartCoroutine(burnItem(GameConstants.burntTime, item, tomatoBurnt));
         }
         else if (item.GetComponent<Brocoly>())
         {
             item.GetComponent<Brocoly>().name = "BR";
 
             item.GetComponent<Brocoly>().dragImage = brocolyCook;
-            burntCoruitne = StartCoroutine(burnItem(GameConstants.burntTime, item, brocolyBurnt));
+            burntCoroutine = StartCoroutine(burnItem(GameConstants.burntTime, item, brocolyBurnt));
         }
        
     }

@@ -15,7 +15,7 @@ public class Stove : MonoBehaviour
     [HeaderAttribute("Ui Stuff")]
     public Image fadeImage;
     [HeaderAttribute("Coroutine")]
-    public Coroutine burntCoruitne;
+    public Coroutine burntCoroutine;
     public virtual void doOffSmoke()
     {
 

@@ -158,9 +158,9 @@ public class TableManager : MonoBehaviour
     {
         Stove stove = stoveOccupied.GetComponent<Stove>();
         stove.isFree = true;
-        if (stove.burntCoruitne != null)
+        if (stove.burntCoroutine != null)
         {
-            stove.StopCoroutine(stove.burntCoruitne);
+            stove.StopCoroutine(stove.burntCoroutine);
         }
         stove.doOffSmoke();
         stove.smoke.transform.SetParent(stove.parentOfSmoke.transform);

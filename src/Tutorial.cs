@@ -24,11 +24,11 @@ public class Tutorial : MonoBehaviour
         {
             hand.SetActive(true);
             hand.transform.position = position.transform.position;
-            startClicking1();
+            startClicking();
         }
        
     }
-    void startClicking1()
+    void startClicking()
     {
         hand.GetComponent<Image>().sprite = handsImages[0];
         LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() =>
@@ -36,7 +36,7 @@ public class Tutorial : MonoBehaviour
             hand.GetComponent<Image>().sprite = handsImages[1];
             LeanTween.scale(dummy, Vector3.one, 0.3f).setOnComplete(() =>
             {
-                startClicking1();
+                startClicking();
             }); 
         }); 
     }
