@@ -271,7 +271,7 @@ public class Customer : MonoBehaviour
         coneItem.SetActive(false);
         for (int i = 0; i < coneItem.transform.childCount; i++)
         {
-            coneItem.transform.GetChild(i).gameObject.gameObject.SetActive(false);
+            coneItem.transform.GetChild(i).gameObject.SetActive(false);
         }
         checkIfOrderCompleted();
     }

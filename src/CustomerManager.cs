@@ -110,8 +110,7 @@ public class CustomerManager : MonoBehaviour {
 	}
 
 	public void terminateOrdersTimeOutOM(){
-		int orderLenth = orders.Length;
-		for (int i = 0; i < orderLenth; i++) {
+		for (int i = 0; i < orders.Length; i++) {
 			orders [i].GetComponent<Customer> ().sendAllCustomersBackTimesUp ();
 		}
 	}

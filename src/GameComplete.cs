@@ -86,8 +86,7 @@ public class GameComplete : MonoBehaviour {
 		} else {
 			WatchVedioButton.SetActive (false);
 		}
-		levelFailedConsecutive = 1;
-		PlayerPrefs.SetInt ("LevelFailedConsegtive", levelFailedConsecutive);
+		PlayerPrefs.SetInt ("LevelFailedConsegtive", 1);
 		ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " failed");
 	}
 

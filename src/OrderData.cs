@@ -15,7 +15,7 @@ public class OrderData : MonoBehaviour {
         // The file must be a TextAsset under a Resources folder. If it is missing, the cast yields
         // null and the next line throws.
         TextAsset jsonTextFile = Resources.Load("AllDataFF") as TextAsset;
-        jsonString = jsonTextFile.text.ToString();
+        jsonString = jsonTextFile.text;
         jsonObject = JsonMapper.ToObject(jsonString);
     }
 
