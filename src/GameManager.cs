@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
         uiManager.addScore();
         // Waits 2 seconds before checking for completion so the serve can settle; the check ends
         // the level only if every customer has left or time is out.
-        StartCoroutine(commonThingsOnGameComplete(2));
+        StartCoroutine(commonThingsOnGameComplete(GameConstants.timeForUpdateThings));
     }
     public void timesUpSendNextCustomer(int customerNumber)
     {
