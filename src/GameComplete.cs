@@ -228,13 +228,13 @@ public class GameComplete : MonoBehaviour {
 			if (isLevelFailed == 0) {
 				// Plain completion reward: 20 coins added to the stored total, e.g. 130 becomes
 				// 150.
-				int val = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
-				val += 20;
-				totalCoinsText [0].text = val.ToString ();
-				totalCoinsText [1].text = val.ToString ();
+				int coins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
+				coins += 20;
+				totalCoinsText [0].text = coins.ToString ();
+				totalCoinsText [1].text = coins.ToString ();
 				SoundManager.instance.coinsCountSound (1);
-				Debug.Log (val + " are total coins");
-				PlayerPrefs.SetInt (GameConstants.totalCoins, val);
+				Debug.Log (coins + " are total coins");
+				PlayerPrefs.SetInt (GameConstants.totalCoins, coins);
 			}else {
 				ConsoliGSSUtills.logScreen("Level Skiped");
 				// Skipping unlocks the next level and scrolls the map to it, the same keys
