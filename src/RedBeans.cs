@@ -55,7 +55,7 @@ public class RedBeans : BakeryItems
             }
             isFull = true;
             transform.GetComponent<Image>().SetNativeSize();
-            LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>        /// use LeanTween here
+            LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>
             {
                 transform.localScale = Vector3.one;
                 transform.SetParent(oldParent.transform);
